@@ -1,0 +1,98 @@
+using System;
+using UnityEngine;
+using Holoville.HOTween;
+
+/// <summary>
+/// Modal popup that grows in from half size while the dark background fades in to the alpha set in
+/// the scene.
+/// </summary>
+public class PanelInfo : MonoBehaviour
+{
+	public exSprite bg;
+	public exSprite panel;
+	public exButton btClose;
+	public exButton btOk;
+	public exSpriteFont txtName;
+	public float deafultAlpha;
+	
+	private bool _isShow;
+	public bool isShow
+	{
+		get { return _isShow; }
+	}
+	
+	void Start()
+	{
+		if (btClose != null)
+			btClose.onClick += new System.EventHandler(hide);
+		
+		if (btOk != null)
+		{
+			btOk.onClick += new System.EventHandler(hide);
+			// OK stays disabled until the show tween ends, so a tap during the animation cannot
+			// close the popup.
+			btOk.enabled = false;
+		}
+		
+		// The background alpha from the scene is stored before show sets it to 0.
+		deafultAlpha = bg.color.a;
+		
+		gameObject.SetActive(false);
+	}
+	
+	public void show()
+	{
+		_isShow = true;
+		
+		gameObject.SetActive(true);
+		// A z of -94 puts the popup in front of the other menu layers.
+		transform.position = new Vector3(0, 0, -94);
+		
+		panel.GetComponent<AlphaController>().setAlpha(0.01f);
+		
+		panel.transform.localScale = new Vector3(0.5f, 0.5f, 1);
+		HOTween.To(panel.transform, 0.5f, new TweenParms()
+			.Prop("localScale", new Vector3(1, 1, 1))
+			.OnComplete(onCompleteShow)
+			.Ease(EaseType.EaseOutBack));
+		
+		panel.GetComponent<AlphaController>().show(0.5f);
+		
+		bg.color = new Color(0, 0, 0, 0);
+		HOTween.To(bg, 0.2f, new TweenParms()
+			.Prop("color", new Color(0, 0, 0, deafultAlpha)));
+	}
+	
+	void onCompleteShow()
+	{
+		if (btOk != null)
+			btOk.enabled = true;
+		panel.GetComponent<AlphaController>().setAlpha(1);
+	}
+	
+	void hide(object sender, System.EventArgs e)
+	{
+		hide();
+	}
+	
+	public void hide()
+	{
+		if (btOk != null)
+			btOk.enabled = false;
+		
+		HOTween.To(panel.transform, 0.3f, new TweenParms().Prop("localScale", new Vector3(0.5f, 0.5f, 1)));
+		panel.GetComponent<AlphaController>().hide(0.3f);
+		
+		HOTween.To(bg, 0.3f, new TweenParms()
+			.Prop("color", new Color(0, 0, 0, 0))
+			.OnComplete(onCompleteHide));
+	}
+	
+	void onCompleteHide()
+	{
+		// isShow stays true until the fade-out ends, so the popup still counts as open while it is
+		// closing.
+		_isShow = false;
+		gameObject.SetActive(false);
+	}
+}
