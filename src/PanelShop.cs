@@ -85,19 +85,19 @@ public class PanelShop : MonoBehaviour
 		int idx = btTps.IndexOf(exButtonToBuy);
 		if(idx==0)
 		{
-			IAPManagerAndroid.instance.buyProduct(0);
+			IAPManagerAndroid.instance.buyProduct(0, onSuccesPurchase);
 		}
 		if(idx==1)
 		{
-			IAPManagerAndroid.instance.buyProduct(1);
+			IAPManagerAndroid.instance.buyProduct(1, onSuccesPurchase);
 		}
 		if(idx==2)
 		{
-			IAPManagerAndroid.instance.buyProduct(2);
+			IAPManagerAndroid.instance.buyProduct(2, onSuccesPurchase);
 		}
 		if(idx==3)
 		{
-			IAPManagerAndroid.instance.buyProduct(3);
+			IAPManagerAndroid.instance.buyProduct(3, onSuccesPurchase);
 		}
 		// The panel closes as soon as the purchase is requested, before its result is known.
 		this.hide(this, null);

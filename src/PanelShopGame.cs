@@ -89,11 +89,11 @@ public class PanelShopGame : MonoBehaviour
 		senderBuyButton = sender as exButton;
 		if(sender == btEtherRed2)
 		{
-			IAPManagerAndroid.instance.buyProduct(5);
+			IAPManagerAndroid.instance.buyProduct(5, buyRedSuccess);
 		}
 		else
 		{
-			IAPManagerAndroid.instance.buyProduct(4);
+			IAPManagerAndroid.instance.buyProduct(4, buyRedSuccess);
 		}
 	}
 	void buyRedSuccess()
@@ -122,11 +122,11 @@ public class PanelShopGame : MonoBehaviour
 		senderBuyButton = sender as exButton;
 		if(sender == btEtherYellow2)
 		{
-			IAPManagerAndroid.instance.buyProduct(7);
+			IAPManagerAndroid.instance.buyProduct(7, buyYellowSuccess);
 		}
 		else
 		{
-			IAPManagerAndroid.instance.buyProduct(6);
+			IAPManagerAndroid.instance.buyProduct(6, buyYellowSuccess);
 		}
 	}
 	void buyYellowSuccess()
@@ -155,11 +155,11 @@ public class PanelShopGame : MonoBehaviour
 		senderBuyButton = sender as exButton;
 		if(sender == btEtherBlue2)
 		{
-			IAPManagerAndroid.instance.buyProduct(9);
+			IAPManagerAndroid.instance.buyProduct(9, buyBlueSuccess);
 		}
 		else
 		{
-			IAPManagerAndroid.instance.buyProduct(8);
+			IAPManagerAndroid.instance.buyProduct(8, buyBlueSuccess);
 		}
 	}
 	void buyBlueSuccess()
@@ -186,11 +186,11 @@ public class PanelShopGame : MonoBehaviour
 		senderBuyButton = sender as exButton;
 		if(sender == btEtherRandom2)
 		{
-			IAPManagerAndroid.instance.buyProduct(11);
+			IAPManagerAndroid.instance.buyProduct(11, buyRandomSuccess);
 		}
 		else
 		{
-			IAPManagerAndroid.instance.buyProduct(10);
+			IAPManagerAndroid.instance.buyProduct(10, buyRandomSuccess);
 		}
 	}
 	void buyRandomSuccess()

@@ -195,8 +195,8 @@ public class PanelVictory : MonoBehaviour
 		if(Level.levelIndex==0 && !Level.isChallenge) 			// the first level;
 		{
 			// The first clear of the first campaign level awards at least 800. The check reads
-			// stars[0], which was already set above, so it matches only if no star was stored.
-			if(Saves.curSaves.stars[0]==0)
+			// starsPreviously, the stars held before this clear, as stars[0] was already set above.
+			if(starsPreviously==0)
 			{
 				if(tpCompleteLevel<800)
 					tpCompleteLevel = 800;

@@ -1,0 +1,81 @@
+using UnityEngine;
+
+/// <summary>
+/// An enemy walking along y = 0 toward the tower at x = 0 from its side (side -1 left, +1 right).
+/// The level creates it (initialize) and moves it every frame of the game (move). Within 60 of
+/// the tower it stops and strikes the tower once a second. Shots aim at its child "target".
+/// </summary>
+public class Enemy : MonoBehaviour {
+
+	public EnemyType type;
+	public bool alive;
+	// signed distance from the tower; also the enemy's transform.localPosition.x
+	public float levelX;
+	public Transform target;
+	public int health;
+	public int side;
+	// seconds left standing still after an electro shock
+	public float shockTime;
+	
+	private Level level;
+	private EnemyInfo info;
+	private float speed;
+	private float strikeTime;
+	
+	// the turret kinds by Cannon.type, as EnemyInfo's defenseFrom and weaknessFrom name them
+	private static string[] cannonKinds = { "", "machinegun", "heavygun", "saw", "lightning" };
+	
+	public void initialize(Level level, EnemyType type, int side) {
+		this.level = level;
+		this.type = type;
+		this.side = side;
+		info = EnemiesInfo.getEnemyInfoByType(type);
+		health = info.health;
+		alive = true;
+		speed = info.speedStr == "Slow" ? 30 : (info.speedStr == "Fast" ? 80 : 50);
+		levelX = side * 700;
+		transform.localPosition = new Vector3(levelX, 0, 0);
+		
+		GameObject t = new GameObject("target");
+		t.transform.parent = transform;
+		t.transform.localPosition = new Vector3(0, 20, 0);
+		target = t.transform;
+	}
+	
+	public void move(float dt) {
+		if (shockTime > 0) {
+			shockTime -= dt;
+			return;
+		}
+		if (Mathf.Abs(levelX) > 60) {
+			levelX = side * Mathf.Max(Mathf.Abs(levelX) - speed * dt, 60);
+			transform.localPosition = new Vector3(levelX, 0, transform.localPosition.z);
+		} else {
+			strikeTime -= dt;
+			if (strikeTime <= 0) {
+				level.health -= Random.Range(info.minDamage, info.maxDamage + 1);
+				strikeTime = 1;
+			}
+		}
+	}
+	
+	/// <summary>
+	/// Takes a turret's shot: half the damage from the kind the enemy is defended from, one and a
+	/// half from its weakness. At 0 health it dies, pays its reward and leaves the scene.
+	/// </summary>
+	public void hit(int damage, Cannon from) {
+		string kind = cannonKinds[from.type];
+		if (info.defenseFrom == kind)
+			damage = damage / 2;
+		if (info.weaknessFrom == kind)
+			damage = damage * 3 / 2;
+		health -= damage;
+		Saves.curSaves.towerDamage += damage;
+		if (health <= 0) {
+			alive = false;
+			Saves.curSaves.enemiesCount++;
+			level.money += (int)(100 * (1 + Upgrades.getUpgr("TOWER", "moneyEnemy")));
+			Destroy(gameObject);
+		}
+	}
+}
