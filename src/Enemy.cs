@@ -74,7 +74,8 @@ public class Enemy : MonoBehaviour {
 		if (health <= 0) {
 			alive = false;
 			Saves.curSaves.enemiesCount++;
-			level.money += (int)(100 * (1 + Upgrades.getUpgr("TOWER", "moneyEnemy")));
+			// the reward grows with the enemy's strength: 5 per health point (300 for infantry)
+			level.money += (int)(info.health * 5 * (1 + Upgrades.getUpgr("TOWER", "moneyEnemy")));
 			Destroy(gameObject);
 		}
 	}
