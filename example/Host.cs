@@ -91,6 +91,12 @@ public static class Host
 		exSprite s = t.GetComponent<exSprite>();
 		if (s != null && s.enabled && s.renderer.enabled && s.spriteName != string.Empty)
 			Console.WriteLine(path + " [" + s.spriteName + "]");
+		Cannon c = t.GetComponent<Cannon>();
+		if (c != null)
+			Console.WriteLine(path + " turret " + c.type + " level " + c.upgradeInd);
+		Enemy e = t.GetComponent<Enemy>();
+		if (e != null)
+			Console.WriteLine(path + " enemy " + e.type + " health " + e.health + " at " + Mathf.RoundToInt(e.levelX));
 		AudioSource a = t.GetComponent<AudioSource>();
 		if (a != null)
 			Console.WriteLine(path + " volume " + a.volume.ToString("0.00", CultureInfo.InvariantCulture));

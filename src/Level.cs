@@ -16,8 +16,11 @@ using UnityEngine;
 // - cells: the tower's places for turrets, each a GameObject with a Cell (row, col 1 or 2,
 //   side -1 left / +1 right) placed where its turret stands (left side at negative x; Cell.cannon
 //   left empty). A turret shoots at enemies of its side within its range (distance from the
-//   tower) whose target lies within -60..60 degrees of its horizontal;
-// - a LoadingPanel (LoadingPanel.instance) and a SoundManager in the scene.
+//   tower) whose target lies within -60..60 degrees of its horizontal; enemies strike the tower
+//   from 60 away, so cells low and near the tower reach them there (e.g. x = side × (10 + 15 ×
+//   col), y = 25 × row);
+// - a LoadingPanel (LoadingPanel.instance), an Achivements (PanelVictory calls its instance) and
+//   a SoundManager in the scene.
 
 /// <summary>
 /// The level: reads its XML, applies the upgrades (or the challenge's rules), spawns the waves'
