@@ -46,6 +46,8 @@ public static class LevelScene
 		level.panelShopGame = Host.add<PanelShopGame>(null, "panelShopGame", 0, 800);
 		level.panelShopGame.gameObject.SetActive(false);
 		level.panelVictory = Host.add<PanelVictory>(null, "panelVictory", 0, 800);
+		level.panelVictory.iconEtherium.transform.parent = level.panelVictory.txtEtherium.transform;
+		level.panelVictory.txtEtheriumText.transform.parent = level.panelVictory.txtEtherium.transform;
 
 		level.panelInfo = Host.add<PanelInfo>(null, "panelInfo");
 		level.panelInfo.panel.gameObject.AddComponent<AlphaController>();

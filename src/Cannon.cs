@@ -89,6 +89,9 @@ public class Cannon : MonoBehaviour {
 		if (level.state != GameState.GAME)
 			return;
 		updateRotation();
+		// a turret that does not track (the heavy cannon in column 1) still fires straight ahead
+		if (!curEnemy)
+			findEnemy();
 		shotTime += Time.deltaTime;
 		ArrayList row = getUpgradeParams(upgradeInd);
 		if (state == 1) {
