@@ -26,7 +26,11 @@ public static class Host
 		start();
 		string line;
 		while ((line = Console.ReadLine()) != null)
-			command(line);
+		{
+			// as the player's log would, a failing command reports and the session goes on
+			try { command(line); }
+			catch (Exception e) { Console.WriteLine("error: " + e.Message); }
+		}
 	}
 
 	/// <summary>

@@ -6,7 +6,7 @@ using UnityEngine;
 
 namespace Holoville.HOTween
 {
-	public enum EaseType { Linear, EaseOutBack, EaseOutSine }
+	public enum EaseType { EaseOutBack, EaseOutSine }
 
 	public class TweenParms
 	{

@@ -41,7 +41,6 @@ namespace UnityEngine
 
 	public static class Application
 	{
-		public static string loadedLevelName { get; internal set; } = "";
 
 		// GAME_SAVE_DIR if set, else ./save; the folder is created.
 		public static string persistentDataPath
@@ -72,7 +71,6 @@ namespace UnityEngine
 			}
 			Engine.clearScene();
 			Time.timeSinceLevelLoad = 0;
-			loadedLevelName = name;
 			builder();
 		}
 	}
@@ -180,7 +178,6 @@ namespace UnityEngine
 			clearScene();
 			Holoville.HOTween.HOTween.clear();
 			Time.timeSinceLevelLoad = 0;
-			Application.loadedLevelName = "";
 		}
 
 		internal static void clearScene()

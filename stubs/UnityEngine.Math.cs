@@ -91,26 +91,6 @@ namespace UnityEngine
 				v.z + q.w * tz + (q.x * ty - q.y * tx));
 		}
 
-		// Degrees in 0..360, the inverse of Euler.
-		public Vector3 eulerAngles
-		{
-			get
-			{
-				float m12 = 2 * (y * z - w * x);
-				float m10 = 2 * (x * y + w * z), m11 = 1 - 2 * (x * x + z * z);
-				float m02 = 2 * (x * z + w * y), m22 = 1 - 2 * (x * x + y * y);
-				float ex = (float)Math.Asin(Math.Clamp(-m12, -1f, 1f));
-				float ey = (float)Math.Atan2(m02, m22);
-				float ez = (float)Math.Atan2(m10, m11);
-				return new Vector3(deg(ex), deg(ey), deg(ez));
-			}
-		}
-
-		private static float deg(float rad)
-		{
-			float d = rad * Mathf.Rad2Deg % 360f;
-			return d < 0 ? d + 360f : d;
-		}
 	}
 
 	public struct Color
@@ -134,8 +114,6 @@ namespace UnityEngine
 		}
 
 		public static Color white { get { return new Color(1, 1, 1, 1); } }
-		public static Color black { get { return new Color(0, 0, 0, 1); } }
-		public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f, 1); } }
 	}
 
 	public struct Rect
@@ -162,8 +140,6 @@ namespace UnityEngine
 		public static float Round(float f) { return (float)Math.Round(f); }
 		public static int RoundToInt(float f) { return (int)Math.Round(f); }
 		public static int FloorToInt(float f) { return (int)Math.Floor(f); }
-		public static float Min(float a, float b) { return a < b ? a : b; }
-		public static int Min(int a, int b) { return a < b ? a : b; }
 		public static float Max(float a, float b) { return a > b ? a : b; }
 		public static int Max(int a, int b) { return a > b ? a : b; }
 		public static float Clamp(float v, float min, float max) { return v < min ? min : (v > max ? max : v); }

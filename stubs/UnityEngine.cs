@@ -384,7 +384,6 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
-		public float orthographicSize;
 	}
 
 	public class AudioClip : Object
@@ -394,21 +393,8 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public float volume = 1;
-		public AudioClip clip;
-		// Host side: how many clips were started on this source.
-		public int playedCount;
 
 		public void PlayOneShot(AudioClip clip)
-		{
-			playedCount++;
-		}
-
-		public void Play()
-		{
-			playedCount++;
-		}
-
-		public void Stop()
 		{
 		}
 	}
