@@ -18,7 +18,7 @@ public static class LevelScene
 			level.levelsText[i] = Host.data("levels/level" + (i + 1) + ".xml");
 			level.levelsChallengeText[i] = Host.data("challenges/challenge" + (i + 1) + ".xml");
 		}
-		for (int row = 1; row <= 3; row++)
+		for (int row = 1; row <= 5; row++)
 			for (int col = 1; col <= 2; col++)
 				for (int side = -1; side <= 1; side += 2)
 				{

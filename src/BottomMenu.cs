@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// The build menu: a button per turret type. Pressing one shows that type's stats; a click builds
-/// it into the next free cell for its price. Refused with the info popup when money is short, and
+/// it into the cell chosen with a click (else the next free one of the tower's storeys) for its price. Refused with the info popup when money is short, and
 /// in a challenge when the type is not allowed or maxCannons turrets stand.
 /// </summary>
 public class BottomMenu : MonoBehaviour {
@@ -13,6 +13,8 @@ public class BottomMenu : MonoBehaviour {
 	public exButton btSaws;
 	public exButton btLightning;
 	public UnitInfoPanel unitInfoPanel;
+	// the free cell that a click chose for the next build
+	public Cell chosenCell;
 	
 	private Level level;
 	
@@ -44,7 +46,7 @@ public class BottomMenu : MonoBehaviour {
 		int type = getType(sender as exButton);
 		int price = type == 1 ? CannonMachineGun.price : (type == 2 ? CannonHeavyGun.price : (type == 3 ? CannonSawGun.price : CannonElectroGun.price));
 		bool allowed = type == 1 ? LevelChallengeSettings.machinegun : (type == 2 ? LevelChallengeSettings.heavygun : (type == 3 ? LevelChallengeSettings.saws : LevelChallengeSettings.lightning));
-		Cell cell = level.cells.Find(c => !c.cannon);
+		Cell cell = chosenCell ?? level.cells.Find(c => !c.cannon && c.row <= level.storeys);
 		int built = level.cells.FindAll(c => c.cannon).Count;
 		
 		if (Level.isChallenge && !allowed) {
@@ -75,6 +77,7 @@ public class BottomMenu : MonoBehaviour {
 			cannon.initializeData();
 			cannon.initialize(level);
 			cell.cannon = cannon;
+			chosenCell = null;
 			
 			level.money -= price;
 			level.updateGUI();

@@ -59,6 +59,17 @@ public class Bullet {
 	protected virtual void hit() {
 		if (enemy.alive)
 			enemy.hit(damage, cannon);
+		setFire();
+	}
+	
+	/// <summary>
+	/// A living enemy hit straight catches fire with the turret's chance: its level's "fireUp" (when
+	/// its table has one) and the bought "fireUp" bonus.
+	/// </summary>
+	protected void setFire() {
+		float chance = (cannon.modifers["fireUp"] is float ? (float)cannon.modifers["fireUp"] : 0) + cannon.getUpgrParam("fireUp");
+		if (enemy.alive && Random.Range(0f, 1f) < chance)
+			enemy.burnTime = 3;
 	}
 	
 	protected float distance(Vector3 a, Vector3 b) {

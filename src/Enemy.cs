@@ -14,13 +14,20 @@ public class Enemy : MonoBehaviour {
 	public Transform target;
 	public int health;
 	public int side;
+	// the index of the wave that brought it
+	public int wave;
 	// seconds left standing still after an electro shock
 	public float shockTime;
+	// seconds left burning, losing burnDamage health a second
+	public float burnTime;
 	
 	private Level level;
 	private EnemyInfo info;
 	private float speed;
 	private float strikeTime;
+	private float burnt;
+	
+	private const int burnDamage = 5;
 	
 	// the turret kinds by Cannon.type, as EnemyInfo's defenseFrom and weaknessFrom name them
 	private static string[] cannonKinds = { "", "machinegun", "heavygun", "saw", "lightning" };
@@ -43,6 +50,14 @@ public class Enemy : MonoBehaviour {
 	}
 	
 	public void move(float dt) {
+		if (burnTime > 0) {
+			burnTime -= dt;
+			burnt += burnDamage * dt;
+			if (burnt >= 1) {
+				takeDamage((int)burnt);
+				burnt -= (int)burnt;
+			}
+		}
 		if (shockTime > 0) {
 			shockTime -= dt;
 			return;
@@ -61,7 +76,8 @@ public class Enemy : MonoBehaviour {
 	
 	/// <summary>
 	/// Takes a turret's shot: half the damage from the kind the enemy is defended from, one and a
-	/// half from its weakness. At 0 health it dies, pays its reward and leaves the scene.
+	/// half from its weakness; its armour (Light 20%, Heavy 40%) stops a part of it, less the
+	/// fraction that the turret's "armor" bonus (negative) ignores.
 	/// </summary>
 	public void hit(int damage, Cannon from) {
 		string kind = cannonKinds[from.type];
@@ -69,6 +85,14 @@ public class Enemy : MonoBehaviour {
 			damage = damage / 2;
 		if (info.weaknessFrom == kind)
 			damage = damage * 3 / 2;
+		float armor = info.armorStr == "Heavy" ? 0.4f : (info.armorStr == "Light" ? 0.2f : 0);
+		takeDamage(Mathf.RoundToInt(damage * (1 - armor * (1 + from.getUpgrParam("armor")))));
+	}
+	
+	/// <summary>
+	/// At 0 health the enemy dies, pays its reward and leaves the scene.
+	/// </summary>
+	void takeDamage(int damage) {
 		health -= damage;
 		Saves.curSaves.towerDamage += damage;
 		if (health <= 0) {

@@ -13,9 +13,9 @@ using UnityEngine;
 //   upgrade is refused), levelsText and levelsChallengeText (15 TextAssets each:
 //   data/levels/levelN.xml, data/challenges/challengeN.xml), txtMoney, txtHealth, txtRash1..3,
 //   txtWave (exSpriteFont), btShop (exButton);
-// - cells: the tower's places for turrets, each a GameObject with a Cell (row, col 1 or 2,
-//   side -1 left / +1 right) placed where its turret stands (left side at negative x; Cell.cannon
-//   left empty). A turret shoots at enemies of its side within its range (distance from the
+// - cells: the tower's places for turrets on 5 storeys, row by row, each a child of "Level" with a
+//   Cell (row, col 1 or 2, side -1 left / +1 right) placed where its turret stands (left side at
+//   negative x; Cell.cannon left empty). A turret shoots at enemies of its side within its range (distance from the
 //   tower) whose target lies within -60..60 degrees of its horizontal; enemies strike the tower
 //   from 60 away, so cells low and near the tower reach them there (e.g. x = side × (10 + 15 ×
 //   col), y = 25 × row);
@@ -42,6 +42,8 @@ public class Level : MonoBehaviour {
 	public int rashCount3;
 	public int money;
 	public int health;
+	// the tower's storeys: cells above them are not built into
+	public int storeys;
 	// the save's achievement points when the level started
 	public int totalAchBefore;
 	
@@ -73,6 +75,8 @@ public class Level : MonoBehaviour {
 	private int waveInd;
 	private float waveTime;
 	private int[] spawned;
+	// the waves that have paid their money
+	private int paidWaves;
 	
 	void Start () {
 		if (Saves.curSaves == null)
@@ -100,6 +104,9 @@ public class Level : MonoBehaviour {
 			if (levelIndex >= 6)
 				Saves.curSaves.isBombOpen = true;
 		}
+		// the storeys of the rank, as PanelRanks counts them, or the challenge's
+		int rank = Saves.curSaves.getRangIndex();
+		storeys = isChallenge ? LevelChallengeSettings.towerLevel : (rank < 2 ? 3 : (rank < 5 ? 4 : 5));
 		totalAchBefore = Saves.curSaves.totalTowerPointsAch();
 		
 		bottomMenu.initialize(this);
@@ -125,6 +132,9 @@ public class Level : MonoBehaviour {
 				bullets.RemoveAt(i);
 		}
 		enemies.RemoveAll(e => !e.alive);
+		// a wave is over when all its enemies are out and none of them lives: it pays its money
+		while (paidWaves < waveInd && !enemies.Exists(e => e.wave == paidWaves))
+			money += (int)(levelManager.waves[paidWaves++].money * (1 + Upgrades.getUpgr("TOWER", "moneyWave")));
 		
 		if (health <= 0) {
 			health = 0;
@@ -181,6 +191,7 @@ public class Level : MonoBehaviour {
 		else
 			enemy = go.AddComponent<Enemy>();
 		enemy.initialize(this, type, side);
+		enemy.wave = waveInd;
 		enemies.Add(enemy);
 		
 		if (!Saves.curSaves.getEnemyIsShow(key)) {

@@ -22,9 +22,11 @@ public class LevelManager : MonoBehaviour {
 	/// <summary>
 	/// A wave starts delay seconds after the previous wave has spawned all its enemies (the first
 	/// one after the level starts); each of its entries spawns count enemies, one per interval.
+	/// When it is over it pays money.
 	/// </summary>
 	public class Wave {
 		public float delay;
+		public int money;
 		public List<WaveEnemy> enemies = new List<WaveEnemy>();
 	}
 	
@@ -54,6 +56,7 @@ public class LevelManager : MonoBehaviour {
 		foreach (XMLNode waveNode in levelNode.GetNodeList("wave")) {
 			Wave wave = new Wave();
 			wave.delay = float.Parse(waveNode.GetValue("@delay"), CultureInfo.InvariantCulture);
+			wave.money = int.Parse(waveNode.GetValue("@money"));
 			foreach (XMLNode enemyNode in waveNode.GetNodeList("enemy")) {
 				WaveEnemy we = new WaveEnemy();
 				we.type = (EnemyType)Enum.Parse(typeof(EnemyType), enemyNode.GetValue("@type").ToUpper());

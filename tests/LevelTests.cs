@@ -133,7 +133,8 @@ public class LevelTests
 		string o = Scene.run("click panelNewEnemy/btOk", "wait 25", "print Level");
 		Assert.Equal(2, Saves.curSaves.enemiesCount);
 		Assert.True(Saves.curSaves.towerDamage >= 120);
-		Assert.Contains("Level/txtMoney: " + (12000 - 5000 + 2 * 300), o);
+		// the first wave (the two on the left) is over and pays its money
+		Assert.Contains("Level/txtMoney: " + (12000 - 5000 + 2 * 300 + level.levelManager.waves[0].money), o);
 		Assert.Contains("enemy UNIT health 60 at 60", o);
 		Assert.True(level.health < 100);
 		level.health = 1;
@@ -213,15 +214,17 @@ public class LevelTests
 		Assert.Contains("Level/txtWave: Level 1 complete", o);
 		Assert.Contains("panelVictory/txtAward: Excellent", o);
 		Assert.Contains("panelVictory/txtNumCompleteLevel: 800", o);
-		Assert.Contains("panelVictory/txtNumSaveMoney: 5", o); // 5 kills × 300 left, one point per 300
+		// 5 kills × 300 and the waves' money left, one point per 300
+		int moneyPoints = (5 * 300 + level.levelManager.waves.Sum(w => w.money)) / 300;
+		Assert.Contains("panelVictory/txtNumSaveMoney: " + moneyPoints, o);
 		Assert.Contains("panelVictory/txtNumSaveTower: 10", o);
 		Assert.Contains("panelVictory/txtNumAchivements: 100", o);
-		Assert.Contains("panelVictory/txtPoints: +915", o);
+		Assert.Contains("panelVictory/txtPoints: +" + (910 + moneyPoints), o);
 		Assert.Contains("LoadLevel: main menu", Scene.run("click panelVictory/btOk"));
 		Assert.True(Utilites.showUpgradeMenu);
 		Saves.load();
 		Assert.Equal(3, Saves.curSaves.stars[0]);
-		Assert.Equal(915, Saves.curSaves.towerPoints[0]);
+		Assert.Equal(910 + moneyPoints, Saves.curSaves.towerPoints[0]);
 		Assert.Equal(5, Saves.curSaves.enemiesCount);
 	}
 
@@ -392,5 +395,81 @@ public class LevelTests
 		win(startLevel("challenge15"), 100);
 		Assert.Contains("LoadLevel: main menu", Scene.run("click panelVictory/btOk"));
 		Assert.True(Utilites.showUpgradeMenu);
+	}
+
+	[Fact]
+	public void aClickOnAFreeCellChoosesItForTheNextBuildAndHidesTheUpgradeMenu()
+	{
+		Level level = startLevel("level2", seen);
+		hold(level);
+		level.money = 100000;
+		Scene.run("click bottomMenu/btMachineGun", "click Level/cell1", "click Level/cell7", "click bottomMenu/btHeavyGun", "click bottomMenu/btSaws");
+		Assert.False(level.bottomMenuUpgr.gameObject.activeSelf);
+		Assert.Equal(new[] { 1, 3, 2 }, new[] { level.cells[0], level.cells[1], level.cells[6] }.Select(c => c.cannon.type).ToArray());
+	}
+
+	[Fact]
+	public void theTowerHasTheStoreysOfTheRankOrOfTheChallenge()
+	{
+		// no rank yet: 3 storeys, the 12 cells of rows 1 to 3
+		Level level = startLevel("level2", seen);
+		hold(level);
+		level.money = 1000000;
+		string o = Scene.run(Enumerable.Repeat("click bottomMenu/btMachineGun", 13).Append("click Level/cell13").Append("click bottomMenu/btMachineGun").Append("wait 1").Append("print panelInfo").ToArray());
+		Assert.Contains("panelInfo/panel/txtName: Turrets limit reached", o);
+		Assert.Equal(12, level.cells.Count(c => c.cannon));
+		// the third rank gives a fourth storey
+		level = startLevel("level2", s => { seen(s); s.towerPointsRanks[2] = 300; });
+		hold(level);
+		Scene.run("click Level/cell16", "click bottomMenu/btMachineGun", "click Level/cell17", "click bottomMenu/btMachineGun");
+		Assert.Equal(new[] { 4, 1 }, new[] { level.storeys, level.cells[15].cannon.type });
+		Assert.Null(level.cells[16].cannon);
+		// challenge 10: towerLevel 5
+		level = startLevel("challenge10", seen);
+		hold(level);
+		Scene.run("click Level/cell20", "click bottomMenu/btLightning");
+		Assert.Equal(4, level.cells[19].cannon.type);
+	}
+
+	[Fact]
+	public void eachWavePaysItsMoneyWhenItIsOverRaisedByTheWaveUpgrade()
+	{
+		// the tower upgrade 3-2: +30% money from waves
+		Level level = startLevel("level1", s => { seen(s); s.upgrTowerIndex.Add("3-2"); });
+		int[] pay = level.levelManager.waves.Select(w => w.money).ToArray();
+		// the machine gun on the left kills wave 1; wave 2 stands at the tower on the right
+		string o = Scene.run("click bottomMenu/btMachineGun", "wait 25", "print Level");
+		Assert.Contains("Level/txtMoney: " + (12000 - 5000 + 2 * 300 + (int)(pay[0] * 1.3f)), o);
+		Assert.Contains("enemy UNIT health 60 at 60", o);
+	}
+
+	[Fact]
+	public void aHitSetsFireThatBurnsForSecondsAndArmourStopsAPartOfEachHitLessTheIgnoredFraction()
+	{
+		Level level = startLevel("level2", s => { seen(s); s.upgrHeavyGunIndex.Add("3-1-2"); });
+		hold(level);
+		level.money = 100000;
+		Scene.run("click bottomMenu/btMachineGun", "click bottomMenu/btHeavyGun", "click Level/cell2", "click bottomMenuUpgr/btUpgrade1", "click bottomMenuUpgr/btUpgrade1", "click bottomMenu/btLightning", "wait 2");
+		Cannon gun = level.cells[0].cannon, heavy = level.cells[1].cannon, coil = level.cells[2].cannon;
+		// a turret whose fire chance is 1: its first hit sets the enemy on fire
+		gun.modifers["fireUp"] = 1f;
+		Enemy burning = place(level, EnemyType.UNIT, -200);
+		Scene.run("wait 0.5");
+		Assert.True(burning.burnTime > 0);
+		// a burning enemy loses 5 health a second for 3 seconds
+		Enemy e = place(level, EnemyType.UNIT, 600);
+		e.burnTime = 3;
+		Scene.run("wait 4");
+		Assert.InRange(e.health, 44, 46);
+		int left = e.health;
+		Scene.run("wait 2");
+		Assert.Equal(left, e.health);
+		// no armour, Light 20%, Heavy 40%; the heavy cannon 3-1 ignores 30% of it
+		Enemy unit = place(level, EnemyType.UNIT, 600), light = place(level, EnemyType.UNIT2, 600), bug = place(level, EnemyType.ARMORED_BUG, 600), bug2 = place(level, EnemyType.ARMORED_BUG, 600);
+		unit.hit(50, coil);
+		light.hit(100, coil);
+		bug.hit(100, coil);
+		bug2.hit(100, heavy);
+		Assert.Equal(new[] { 10, 120 - 80, 250 - 60, 250 - 72 }, new[] { unit.health, light.health, bug.health, bug2.health });
 	}
 }
