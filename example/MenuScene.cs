@@ -103,6 +103,7 @@ public static class MenuScene
 		m.panelBriefing.ints.Add(card.gameObject);
 		autosize(m.panelBriefing.txtLord, 500);
 		m.panelBriefing.txtReconnaissance.text = "Reconnaissance is not complete";
+		m.panelRanks.textAddStorey.text = "+1 storey for your tower";
 		m.panelChallenge = Host.add<PanelChallenge>(null, "panelChallenge", 0, 900);
 		m.panelChallenge.txtRewardTowerPoints.transform.parent = m.panelChallenge.rewardContainer.transform;
 		m.panelChallenge.txtRewardEtherium.transform.parent = m.panelChallenge.rewardContainer.transform;

@@ -30,19 +30,13 @@ public class Achivements : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Runs every frame and once more from PanelVictory after the stars are stored.
+	/// Runs every frame and once more from PanelVictory after the stars are stored: earns each
+	/// achievement whose condition holds in the save (entry i of data/achievements.xml).
 	/// </summary>
 	public void Update ()
 	{
 		if (Saves.curSaves == null)
 			return;
-		
-		if (readBreafing && !Saves.curSaves.achivGetted[22])
-		{
-			Saves.curSaves.achivGetted[22] = true;
-			Saves.curSaves.towerPointsAch[22] = points[22];
-			Saves.save();
-		}
 		
 		// A campaign level is a gold tower at 3 stars, a challenge as soon as it is won.
 		int gold = 0;
@@ -56,6 +50,35 @@ public class Achivements : MonoBehaviour
 			if (Saves.curSaves.starsChallenge[i] > 0)
 				gold++;
 		Saves.curSaves.goldTowersCountChallenge = gold;
+		
+		gold += Saves.curSaves.goldTowersCountCompaign;
+		int levels = Saves.curSaves.basicLevelsCompleted();
+		int challenges = Saves.curSaves.challengeLevelsCompleted();
+		int rank = Saves.curSaves.getRangIndex();
+		int bought = Saves.curSaves.upgrTowerIndex.Count + Saves.curSaves.upgrMachineGunIndex.Count + Saves.curSaves.upgrHeavyGunIndex.Count
+			+ Saves.curSaves.upgrSawsIndex.Count + Saves.curSaves.upgrLightningIndex.Count;
+		// One condition per entry of data/achievements.xml, in its order.
+		bool[] earned = new bool[] {
+			Saves.curSaves.stars[0] > 0, Saves.curSaves.stars[4] > 0, Saves.curSaves.stars[9] > 0, levels == Utilites.TOTAL_LEVELS_ALL,
+			Saves.curSaves.goldTowersCountCompaign > 0, Saves.curSaves.goldTowersCountCompaign == Utilites.TOTAL_LEVELS_ALL, gold >= 5, gold >= 15,
+			challenges > 0, challenges >= 5, challenges == Utilites.TOTAL_LEVELS_CHALLENGE,
+			Saves.curSaves.enemiesCount >= 100, Saves.curSaves.enemiesCount >= 1000, Saves.curSaves.enemiesCount >= 5000,
+			Saves.curSaves.isEyeOpen, Saves.curSaves.isWaveOpen, Saves.curSaves.isBombOpen,
+			Saves.curSaves.upgrTowerIndex.Count > 0, Saves.curSaves.towerDamage >= 10000,
+			Saves.curSaves.upgrMachineGunIndex.Count > 0 && Saves.curSaves.upgrHeavyGunIndex.Count > 0 && Saves.curSaves.upgrSawsIndex.Count > 0 && Saves.curSaves.upgrLightningIndex.Count > 0,
+			bought >= 10, rank >= 3, readBreafing, rank == 7
+		};
+		
+		bool changed = false;
+		for (int i = 0; i < TOTAL_ACHIEVEMENTS; i++)
+			if (earned[i] && !Saves.curSaves.achivGetted[i])
+			{
+				Saves.curSaves.achivGetted[i] = true;
+				Saves.curSaves.towerPointsAch[i] = points[i];
+				changed = true;
+			}
+		if (changed)
+			Saves.save();
 	}
 	
 	public static int totalOpened ()

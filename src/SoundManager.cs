@@ -29,11 +29,10 @@ public class SoundManager : MonoBehaviour
 		instance = this;
 		
 		// The volumes chosen in the options apply from the start.
-		if (Saves.curSaves != null)
-		{
-			audioSrcMusic.volume = Saves.curSaves.musicVol;
-			audioSrcSounds.volume = Saves.curSaves.soundVol;
-		}
+		if (Saves.curSaves == null)
+			Saves.load();
+		audioSrcMusic.volume = Saves.curSaves.musicVol;
+		audioSrcSounds.volume = Saves.curSaves.soundVol;
 	}
 	
 	static void play (AudioClip clip)

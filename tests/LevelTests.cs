@@ -208,7 +208,7 @@ public class LevelTests
 		Level level = startLevel("level1", seen);
 		level.money = 20000;
 		Scene.run("click bottomMenu/btMachineGun", "click bottomMenu/btMachineGun", "click bottomMenu/btMachineGun", "click bottomMenu/btMachineGun", "wait 5");
-		Achivements.readBreafing = true; // an achievement earned during the level
+		Achivements.readBreafing = true; // an achievement earned during the level (100), with the first win (50) and 3 stars (100)
 		string o = Scene.run("wait 25", "print panelVictory", "print Level");
 		Assert.Equal(GameState.LEVEL_COMPLETE, level.state);
 		Assert.Contains("Level/txtWave: Level 1 complete", o);
@@ -218,13 +218,13 @@ public class LevelTests
 		int moneyPoints = (5 * 300 + level.levelManager.waves.Sum(w => w.money)) / 300;
 		Assert.Contains("panelVictory/txtNumSaveMoney: " + moneyPoints, o);
 		Assert.Contains("panelVictory/txtNumSaveTower: 10", o);
-		Assert.Contains("panelVictory/txtNumAchivements: 100", o);
-		Assert.Contains("panelVictory/txtPoints: +" + (910 + moneyPoints), o);
+		Assert.Contains("panelVictory/txtNumAchivements: 250", o);
+		Assert.Contains("panelVictory/txtPoints: +" + (1060 + moneyPoints), o);
 		Assert.Contains("LoadLevel: main menu", Scene.run("click panelVictory/btOk"));
 		Assert.True(Utilites.showUpgradeMenu);
 		Saves.load();
 		Assert.Equal(3, Saves.curSaves.stars[0]);
-		Assert.Equal(910 + moneyPoints, Saves.curSaves.towerPoints[0]);
+		Assert.Equal(1060 + moneyPoints, Saves.curSaves.towerPoints[0]);
 		Assert.Equal(5, Saves.curSaves.enemiesCount);
 	}
 
@@ -336,6 +336,14 @@ public class LevelTests
 		o = win(startLevel("level1", s => s.stars[0] = 1), 95);
 		Assert.Contains("panelVictory/txtNumCompleteLevel: 200", o);
 		Assert.Equal(3, Saves.curSaves.stars[0]);
+	}
+
+	[Fact]
+	public void firstWinOfLevelOneEarnsItsAchievement()
+	{
+		string o = win(startLevel("level1"), 40);
+		Assert.True(Saves.curSaves.achivGetted[0]);
+		Assert.Contains("panelVictory/txtNumAchivements: 50", o);
 	}
 
 	[Fact]

@@ -132,11 +132,11 @@ public class MenuTests
 		Scene.start(s => { s.towerPointsRanks[0] = 100; s.stars[0] = 3; s.enemiesCount = 42; });
 		string o = Scene.run("click MainMenu/btPlay", "wait 2", "print panelRanksCurrent", "click panelRanksCurrent/bgName", "wait 1", "print panelStatistic");
 		Assert.Contains("panelRanksCurrent/txtRank: Private", o);
-		Assert.Contains("txtTotalPoints: 100", o);
+		Assert.Contains("txtTotalPoints: 250", o); // 100 for the rank, 50 + 100 for the achievements of the 3 stars
 		Assert.Contains("txtEnemiesKilled: 42", o);
 		Assert.Contains("txtGoldTowers: 1/30", o);
 		Assert.Contains("txtBasicLevels: 1/15", o);
-		Assert.Contains("txtNextRank: Next rank: 100/1500", o);
+		Assert.Contains("txtNextRank: Next rank: 250/1500", o);
 		Scene.run("click panelStatistic/btClose", "wait 1");
 		Assert.Equal(MainMenuState.MAP, Engine.find("MainMenu").GetComponent<MainMenu>().state);
 	}
