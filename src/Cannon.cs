@@ -89,8 +89,9 @@ public class Cannon : MonoBehaviour {
 		if (level.state != GameState.GAME)
 			return;
 		updateRotation();
-		// a turret that does not track (the heavy cannon in column 1) still fires straight ahead
-		if (!curEnemy)
+		// a turret that does not track (the heavy cannon in column 1, its target angle kept at 0)
+		// still fires straight ahead; one that dropped its enemy out of its angles does not
+		if (!curEnemy && targetAngle == 0)
 			findEnemy();
 		shotTime += Time.deltaTime;
 		ArrayList row = getUpgradeParams(upgradeInd);

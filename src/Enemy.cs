@@ -76,8 +76,8 @@ public class Enemy : MonoBehaviour {
 	
 	/// <summary>
 	/// Takes a turret's shot: half the damage from the kind the enemy is defended from, one and a
-	/// half from its weakness; its armour (Light 20%, Heavy 40%) stops a part of it, less the
-	/// fraction that the turret's "armor" bonus (negative) ignores.
+	/// half from its weakness; its armour stops a part of each hit (Light 3, Heavy 8: small shots
+	/// hardly pass), less the fraction of it that the turret's "armor" bonus (negative) ignores.
 	/// </summary>
 	public void hit(int damage, Cannon from) {
 		string kind = cannonKinds[from.type];
@@ -85,8 +85,8 @@ public class Enemy : MonoBehaviour {
 			damage = damage / 2;
 		if (info.weaknessFrom == kind)
 			damage = damage * 3 / 2;
-		float armor = info.armorStr == "Heavy" ? 0.4f : (info.armorStr == "Light" ? 0.2f : 0);
-		takeDamage(Mathf.RoundToInt(damage * (1 - armor * (1 + from.getUpgrParam("armor")))));
+		float armor = info.armorStr == "Heavy" ? 8 : (info.armorStr == "Light" ? 3 : 0);
+		takeDamage(Mathf.Max(0, Mathf.RoundToInt(damage - armor * (1 + from.getUpgrParam("armor")))));
 	}
 	
 	/// <summary>
@@ -98,8 +98,8 @@ public class Enemy : MonoBehaviour {
 		if (health <= 0) {
 			alive = false;
 			Saves.curSaves.enemiesCount++;
-			// the reward grows with the enemy's strength: 5 per health point (300 for infantry)
-			level.money += (int)(info.health * 5 * (1 + Upgrades.getUpgr("TOWER", "moneyEnemy")));
+			// the reward grows with the enemy's strength: 10 per health point (300 for infantry)
+			level.money += (int)(info.health * 10 * (1 + Upgrades.getUpgr("TOWER", "moneyEnemy")));
 			Destroy(gameObject);
 		}
 	}

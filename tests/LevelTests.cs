@@ -6,6 +6,8 @@ using Xunit;
 
 public class LevelTests
 {
+	static readonly int unitHealth = EnemiesInfo.getEnemyInfoByType(EnemyType.UNIT).health;
+
 	/// <summary>
 	/// Starts the host, goes to the map and plays "levelN" (briefing) or "challengeN" (challenge
 	/// panel); the new turret card is dismissed unless keepCard.
@@ -121,7 +123,7 @@ public class LevelTests
 		Scene.run("wait 0.1");
 		Assert.Contains(level.bullets, b => b is BulletElectroGun2);
 		Scene.run("wait 1");
-		Assert.True(e.health < 60);
+		Assert.True(e.health < unitHealth);
 	}
 
 	[Fact]
@@ -132,10 +134,10 @@ public class LevelTests
 		Assert.Equal(GameState.HELP, level.state);
 		string o = Scene.run("click panelNewEnemy/btOk", "wait 25", "print Level");
 		Assert.Equal(2, Saves.curSaves.enemiesCount);
-		Assert.True(Saves.curSaves.towerDamage >= 120);
+		Assert.True(Saves.curSaves.towerDamage >= 2 * unitHealth);
 		// the first wave (the two on the left) is over and pays its money
 		Assert.Contains("Level/txtMoney: " + (12000 - 5000 + 2 * 300 + level.levelManager.waves[0].money), o);
-		Assert.Contains("enemy UNIT health 60 at 60", o);
+		Assert.Contains("enemy UNIT health " + unitHealth + " at 60", o);
 		Assert.True(level.health < 100);
 		level.health = 1;
 		Assert.Contains("LoadLevel: main menu", Scene.run("wait 2"));
@@ -262,8 +264,8 @@ public class LevelTests
 		Assert.Equal(Quaternion.identity, c1.twr.transform.rotation);
 		int fired = 30 - c1.shells + 30 - c3.shells;
 		Assert.True(c3.shells < 30);
-		Assert.Equal(60 - 5 * fired, near.health);
-		Assert.Equal(60, far.health);
+		Assert.Equal(unitHealth - 5 * fired, near.health);
+		Assert.Equal(unitHealth, far.health);
 		Scene.run("click Level/cell3", "click bottomMenuUpgr/btUpgrade1", "click bottomMenuUpgr/btUpgrade2");
 		Assert.Equal(30 + 30 * 2 / 10, ((CannonHeavyGun)c3).getSplashDamage());
 		Assert.True(c1.shells < 30, "the heavy cannon in column 1 fires straight ahead");
@@ -278,8 +280,8 @@ public class LevelTests
 		Enemy[] left = { place(level, EnemyType.UNIT, -210), place(level, EnemyType.UNIT, -150), place(level, EnemyType.UNIT, -190), place(level, EnemyType.UNIT, -170) };
 		Enemy right = place(level, EnemyType.UNIT, 120);
 		Scene.run("wait 0.2");
-		Assert.Equal(new[] { false, true, true, true }, left.Select(e => e.health < 60).ToArray());
-		Assert.Equal(60, right.health);
+		Assert.Equal(new[] { false, true, true, true }, left.Select(e => e.health < unitHealth).ToArray());
+		Assert.Equal(unitHealth, right.health);
 	}
 
 	[Fact]
@@ -290,7 +292,7 @@ public class LevelTests
 		string o = Scene.run("click bottomMenu/btMachineGun", "click bottomMenu/btMachineGun", "click Level/cell1", "click bottomMenuUpgr/btUpgrade1", "wait 1", "print panelInfo");
 		Assert.Contains("panelInfo/panel/txtName: Not enough money", o);
 		Assert.Equal(0, level.cells[0].cannon.upgradeInd);
-		Assert.Equal(2400, level.money);
+		Assert.Equal(level.levelManager.money - 10000, level.money);
 		level.money = 100000;
 		// the turret's level after each click of btUpgrade1 / btUpgrade2 (a hidden button does nothing)
 		Func<int, string, int[]> path = (cell, clicks) =>
@@ -310,7 +312,7 @@ public class LevelTests
 		// challenge 3: only heavy cannons, at most 2, one upgrade; tower health 100, one yellow charge
 		Level level = startLevel("challenge3", s => { seen(s); s.upgrHeavyGunIndex.Add("1-1"); s.rashCount1 = 5; });
 		hold(level);
-		Assert.Equal(new[] { 100, 0, 1, 14800 }, new[] { level.health, level.rashCount1, level.rashCount3, level.money });
+		Assert.Equal(new[] { 100, 0, 1, level.levelManager.money }, new[] { level.health, level.rashCount1, level.rashCount3, level.money });
 		level.money = 40000;
 		string o = Scene.run("click bottomMenu/btMachineGun", "wait 1", "print panelInfo");
 		Assert.Contains("panelInfo/panel/txtName: Not allowed in this challenge", o);
@@ -448,7 +450,7 @@ public class LevelTests
 		// the machine gun on the left kills wave 1; wave 2 stands at the tower on the right
 		string o = Scene.run("click bottomMenu/btMachineGun", "wait 25", "print Level");
 		Assert.Contains("Level/txtMoney: " + (12000 - 5000 + 2 * 300 + (int)(pay[0] * 1.3f)), o);
-		Assert.Contains("enemy UNIT health 60 at 60", o);
+		Assert.Contains("enemy UNIT health " + unitHealth + " at 60", o);
 	}
 
 	[Fact]
@@ -468,16 +470,19 @@ public class LevelTests
 		Enemy e = place(level, EnemyType.UNIT, 600);
 		e.burnTime = 3;
 		Scene.run("wait 4");
-		Assert.InRange(e.health, 44, 46);
+		Assert.InRange(e.health, unitHealth - 16, unitHealth - 14);
 		int left = e.health;
 		Scene.run("wait 2");
 		Assert.Equal(left, e.health);
-		// no armour, Light 20%, Heavy 40%; the heavy cannon 3-1 ignores 30% of it
+		// armour stops 3 (Light) or 8 (Heavy) of each hit, never more than the hit; the heavy cannon 3-1 ignores 30% of it
 		Enemy unit = place(level, EnemyType.UNIT, 600), light = place(level, EnemyType.UNIT2, 600), bug = place(level, EnemyType.ARMORED_BUG, 600), bug2 = place(level, EnemyType.ARMORED_BUG, 600);
-		unit.hit(50, coil);
-		light.hit(100, coil);
-		bug.hit(100, coil);
-		bug2.hit(100, heavy);
-		Assert.Equal(new[] { 10, 120 - 80, 250 - 60, 250 - 72 }, new[] { unit.health, light.health, bug.health, bug2.health });
+		int lightHealth = light.health, bugHealth = bug.health;
+		unit.hit(20, coil);
+		light.hit(20, coil);
+		bug.hit(20, coil);
+		bug2.hit(20, heavy);
+		Assert.Equal(new[] { unitHealth - 20, lightHealth - 17, bugHealth - 12, bugHealth - 14 }, new[] { unit.health, light.health, bug.health, bug2.health });
+		bug.hit(5, coil);
+		Assert.Equal(bugHealth - 12, bug.health);
 	}
 }
