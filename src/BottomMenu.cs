@@ -3,8 +3,9 @@ using UnityEngine;
 
 /// <summary>
 /// The build menu: a button per turret type. Pressing one shows that type's stats; a click builds
-/// it into the cell chosen with a click (else the next free one of the tower's storeys) for its price. Refused with the info popup when money is short, and
-/// in a challenge when the type is not allowed or maxCannons turrets stand.
+/// it into the cell chosen with a click (else the next free one of the tower's storeys) for its
+/// price. Refused with the info popup when money is short, and in a challenge when the type is not
+/// allowed or maxCannons turrets stand.
 /// </summary>
 public class BottomMenu : MonoBehaviour {
 

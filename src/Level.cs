@@ -15,10 +15,10 @@ using UnityEngine;
 //   txtWave (exSpriteFont), btShop (exButton);
 // - cells: the tower's places for turrets on 5 storeys, row by row, each a child of "Level" with a
 //   Cell (row, col 1 or 2, side -1 left / +1 right) placed where its turret stands (left side at
-//   negative x; Cell.cannon left empty). A turret shoots at enemies of its side within its range (distance from the
-//   tower) whose target lies within -60..60 degrees of its horizontal; enemies strike the tower
-//   from 60 away, so cells low and near the tower reach them there (e.g. x = side × (10 + 15 ×
-//   col), y = 25 × row);
+//   negative x; Cell.cannon left empty). A turret shoots at enemies of its side within its range
+//   (distance from the tower) whose target lies within -60..60 degrees of its horizontal; enemies
+//   strike the tower from 60 away, so cells low and near the tower reach them there (e.g. x = side
+//   × (10 + 15 × col), y = 25 × row);
 // - a LoadingPanel (LoadingPanel.instance), an Achivements (PanelVictory calls its instance) and
 //   a SoundManager in the scene.
 
