@@ -57,6 +57,8 @@ public class Enemy : MonoBehaviour {
 				takeDamage((int)burnt);
 				burnt -= (int)burnt;
 			}
+			if (!alive)
+				return;
 		}
 		if (shockTime > 0) {
 			shockTime -= dt;
