@@ -292,7 +292,7 @@ public class CannonInfo {
         electroGun4_2.Add(ar[2]);
         electroGun4_2.Add(ar[4]);
 
-        // The helper object is deactivated instead of destroyed, so it stays in the scene.
-        gm.SetActive(false);
+        // The helper object is destroyed, so it does not stay in the scene.
+        Object.Destroy(gm);
     }
 }

@@ -103,8 +103,8 @@ public class PanelRanksCurrent : MonoBehaviour
 	
 	void onShow ()
 	{
-		mainMenu.map.onRankPanelHide();
 		mainMenu.state = MainMenuState.MAP;
+		mainMenu.map.onRankPanelHide();
 	}
 	
 	public void hide(Action onc)
@@ -121,10 +121,10 @@ public class PanelRanksCurrent : MonoBehaviour
 	
 	void onHideComplete ()
 	{
-		if (onHideFunc != null)
-			onHideFunc();
-		
 		if (mainMenu != null)
 			mainMenu.state = MainMenuState.MAP;
+		
+		if (onHideFunc != null)
+			onHideFunc();
 	}
 }

@@ -70,10 +70,8 @@ public class Upgrades
             }
         }
 
-        // The result is overwritten, not added to. When several bought upgrades carry the same
-        // modifier, the one met last while enumerating the dictionary decides the value. For
-        // example, with machine gun "1-2" and "2-1" both bought, "damage" comes out as 0.1, not
-        // 0.2.
+        // The bought upgrades that carry the same modifier add up. For example, with saw "4-2-1"
+        // and "4-2-2" both bought, "critical" for "SG 4-2" comes out as 0.15.
         float result = 0f;
         foreach (var par in dict_upgr) {
             // This is a prefix match on the key. The prefix "3" matches "3-1", "3-1-1", "3-2-3"
@@ -87,7 +85,7 @@ public class Upgrades
                         // The Hashtable stores boxed floats. The cast unboxes them, so every value
                         // added in initialize must be a float literal (with the f suffix). A
                         // double or an int here would throw InvalidCastException.
-                        result = (float)par.Value.modifer[modiferName];
+                        result += (float)par.Value.modifer[modiferName];
                     }
                 }
         }

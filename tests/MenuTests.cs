@@ -7,10 +7,12 @@ public class MenuTests
 	[Fact]
 	public void upgradeBonusCountsOnlyWhenBoughtAndNeverInAChallenge()
 	{
-		Scene.start(s => s.upgrHeavyGunIndex.Add("1-1"));
+		Scene.start(s => { s.upgrHeavyGunIndex.Add("1-1"); s.upgrSawsIndex.AddRange(new[] { "4-2", "4-2-1", "4-2-2" }); });
 		Assert.Equal(-1000f, Upgrades.getUpgr("HG 1", "price"));
 		Assert.Equal(9000, CannonHeavyGun.price);
 		Assert.Equal(0f, Upgrades.getUpgr("EG 1", "damage"));
+		// two bought bonuses of one modifier add up
+		Assert.Equal(0.15f, Upgrades.getUpgr("SG 4-2", "critical"), 4);
 		Level.isChallenge = true;
 		Assert.Equal(0f, Upgrades.getUpgr("HG 1", "price"));
 	}
