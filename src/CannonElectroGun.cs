@@ -65,15 +65,13 @@ public class CannonElectroGun : Cannon {
 		if (curEnemy) {
 			if (upgradeInd == 3 || upgradeInd == 5) {
 				BulletElectroGun2 bullet = new BulletElectroGun2();
-                Vector3 bulletPos = getBulletPos();
-				bullet.initialize(level, curEnemy, this, bulletPos, this.getDamage(), isCrit);
+				bullet.initialize(level, curEnemy, this, getBulletPos(), this.getDamage(), isCrit);
                 // Both bullet kinds get the same jump counter: the level's chain plus the upgrade
                 // bonus, truncated. A chain of 2.0 plus 0.9 gives 2.
                 bullet.counter = (int)((float)modifers["chain"] + this.getUpgrParam("chain"));
 			} else {
 				BulletElectroGun1 bullet = new BulletElectroGun1();
-                Vector3 bulletPos = getBulletPos();
-				bullet.initialize(level, curEnemy, this, bulletPos, this.getDamage(), isCrit);
+				bullet.initialize(level, curEnemy, this, getBulletPos(), this.getDamage(), isCrit);
 			    bullet.initializeTargets(transform, Vector3.zero);
                 bullet.counter = (int)((float)modifers["chain"] + this.getUpgrParam("chain"));
 			}

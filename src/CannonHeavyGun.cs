@@ -114,8 +114,7 @@ public class CannonHeavyGun : Cannon {
 	protected override void shoot() {
 		if (curEnemy) {
 			BulletHeavyGun bullet = new BulletHeavyGun();
-            Vector3 bulletPos = getBulletPos();
-			bullet.initialize(level, curEnemy, this, bulletPos, this.getDamage(), isCrit);
+			bullet.initialize(level, curEnemy, this, getBulletPos(), this.getDamage(), isCrit);
 			// The splash radius is fixed at 50 for every level. Only the splash damage scales with
 			// upgrades.
 			bullet.radius = radius;

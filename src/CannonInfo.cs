@@ -22,29 +22,29 @@ public class CannonInfo {
     /// Each row has exactly 9 literal entries. addInfo appends two more, so writeCannonInfo's reads
     /// of indices 9 and 10 depend on this count.
     /// </summary>
-    private static ArrayList machineGun1 = new ArrayList() { color1, "Fast", color5, color5, "Long", color5, "Machine Gun \"Wasp\"", (string.Empty), "Large-caliber Machine Gun " };
-    private static ArrayList machineGun2 = new ArrayList() { color1, "Fast", color5, color5, "Long", color5, "Machine Gun \"Wasp 2\"", (string.Empty), "Large-caliber Machine Gun with improved characteristics" };
+    private static ArrayList machineGun1 = new ArrayList() { color1, "Fast", color5, color5, "Long", color5, "Machine Gun \"Wasp\"", string.Empty, "Large-caliber Machine Gun " };
+    private static ArrayList machineGun2 = new ArrayList() { color1, "Fast", color5, color5, "Long", color5, "Machine Gun \"Wasp 2\"", string.Empty, "Large-caliber Machine Gun with improved characteristics" };
     private static ArrayList machineGun3_1 = new ArrayList() { color1, "Fast", color5, color5, "Long", color5, "Machine Gun \"Locust\"", "High Firing speed", "Double-barreled Machine Gun" };
     private static ArrayList machineGun4_1 = new ArrayList() { color2, "Fast", color5, color5, "Long", color5, "Machine Gun \"Desert Locust\"", "Max Firing speed", "Double-barreled Machine Gun with improved system recoil" };
     private static ArrayList machineGun3_2 = new ArrayList() { color2, "Fast", color5, color5, "Long", color5, "Machine Gun \"Hornet\"", "High damage & fire-setting", "Heavy Machine Gun with incendiary bullets" };
     private static ArrayList machineGun4_2 = new ArrayList() { color2, "Fast", color5, color5, "Long", color5, "Machine Gun \"Red Hornet\"", "High damage & fire-setting", "Heavy Machine Gun with explosive bullets" };
 
-    private static ArrayList heavyGun1 = new ArrayList() { color2, "Slow", color3, color1, "Short", color3, "Heavy Cannon \"Axe\"", (string.Empty), "75mm. Smoothbore cannon" };
-    private static ArrayList heavyGun2 = new ArrayList() { color3, "Slow", color3, color2, "Short", color3, "Heavy Cannon \"War Axe\"", (string.Empty), "114mm. Heavy Smoothbore cannon" };
+    private static ArrayList heavyGun1 = new ArrayList() { color2, "Slow", color3, color1, "Short", color3, "Heavy Cannon \"Axe\"", string.Empty, "75mm. Smoothbore cannon" };
+    private static ArrayList heavyGun2 = new ArrayList() { color3, "Slow", color3, color2, "Short", color3, "Heavy Cannon \"War Axe\"", string.Empty, "114mm. Heavy Smoothbore cannon" };
     private static ArrayList heavyGun3_1 = new ArrayList() { color4, "Slow", color3, color3, "Average", color4, "Heavy Cannon \"Arrow\"", "High damage", "Long-barreled artillery cannon" };
     private static ArrayList heavyGun4_1 = new ArrayList() { color5, "Average", color4, color4, "Long", color5, "Heavy Cannon \"Lance\"", "High damage at Long range", "Heavy long-barreled artillery cannon" };
     private static ArrayList heavyGun3_2 = new ArrayList() { color4, "Slow", color3, color3, "Average", color4, "Heavy Cannon \"Mace\"", "Blast wave", "Heavy automatic mortar with incendiary shells" };
     private static ArrayList heavyGun4_2 = new ArrayList() { color4, "Average", color4, color4, "Long", color5, "Heavy Cannon \"Hammer\"", "Deadly blast wave", "Ultraheavy automatic mortar with incendiary shells" };
 
-    private static ArrayList sawGun1 = new ArrayList() { color2, "Slow", color3, color1, "Average", color4, "Saw Launcher \"Claw\"", (string.Empty), "Special shells (Circular saws) Launcher" };
-    private static ArrayList sawGun2 = new ArrayList() { color3, "Slow", color3, color1, "Long", color5, "Saw Launcher \"Fang\"", (string.Empty), "Circular saws launcher with new acceleration mechanism" };
+    private static ArrayList sawGun1 = new ArrayList() { color2, "Slow", color3, color1, "Average", color4, "Saw Launcher \"Claw\"", string.Empty, "Special shells (Circular saws) Launcher" };
+    private static ArrayList sawGun2 = new ArrayList() { color3, "Slow", color3, color1, "Long", color5, "Saw Launcher \"Fang\"", string.Empty, "Circular saws launcher with new acceleration mechanism" };
     private static ArrayList sawGun3_1 = new ArrayList() { color4, "Slow", color3, color3, "Long", color5, "Saw Launcher \"Leopard\"", "High firing speed", "Circular saws launcher with improved system recoil" };
     private static ArrayList sawGun4_1 = new ArrayList() { color5, "Average", color4, color3, "Long", color5, "Saw Launcher \"Guepard\"", "Very high firing speed", "Maximum fast circular saws launcher" };
     private static ArrayList sawGun3_2 = new ArrayList() { color5, "Slow", color3, color3, "Long", color5, "Saw Launcher \"Tiger\"", "High damage", "Special very sharp shells launcher" };
     private static ArrayList sawGun4_2 = new ArrayList() { color5, "Slow", color3, color3, "Long", color5, "Saw Launcher \"Lion\"", "Max Damage", "Special shells launcher with additional magnetic acceleration" };
 
-    private static ArrayList electroGun1 = new ArrayList() { color1, "Average", color4, color1, "Short", color3, "Lightning Coil \"Thunder\"", (string.Empty), "Nicola Tesla turret prototype" };
-    private static ArrayList electroGun2 = new ArrayList() { color2, "Average", color4, color2, "Short", color3, "Lightning Coil \"Thunderstorm\"", (string.Empty), "Improved Tesla turret prototype" };
+    private static ArrayList electroGun1 = new ArrayList() { color1, "Average", color4, color1, "Short", color3, "Lightning Coil \"Thunder\"", string.Empty, "Nicola Tesla turret prototype" };
+    private static ArrayList electroGun2 = new ArrayList() { color2, "Average", color4, color2, "Short", color3, "Lightning Coil \"Thunderstorm\"", string.Empty, "Improved Tesla turret prototype" };
     private static ArrayList electroGun3_1 = new ArrayList() { color3, "Average", color4, color3, "Short", color3, "Lightning Coil \"Hurricane\"", "More Chains", "Chain lightning generator" };
     private static ArrayList electroGun4_1 = new ArrayList() { color4, "Average", color4, color4, "Short", color3, "Lightning Coil \"Tornado\"", "More Chains", "Modification of Chain lightning generator" };
     private static ArrayList electroGun3_2 = new ArrayList() { color3, "Average", color4, color3, "Short", color3, "Lightning Coil \"Tempest\"", "Chance of shock", "Ball lightning generator" };

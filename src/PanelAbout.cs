@@ -55,20 +55,17 @@ public class PanelAbout : MonoBehaviour
     {
         // Each legal button opens the URL from Terms in the system handler, and the panel stays
         // open.
-        string wwwa = Terms.urlForTOS();
-        Application.OpenURL( wwwa);
+        Application.OpenURL( Terms.urlForTOS());
     }
 
     private void HandleBtPrivancyonClick(object sender, EventArgs e)
     {
-        string wwwa = Terms.urlForPrivacyPolicy();
-        Application.OpenURL( wwwa);
+        Application.OpenURL( Terms.urlForPrivacyPolicy());
     }
 
     private void HandleBtEulaonClick(object sender, EventArgs e)
     {
-        string wwwa = Terms.urlForEULA();
-        Application.OpenURL( wwwa);
+        Application.OpenURL( Terms.urlForEULA());
     }
 
     void Update()

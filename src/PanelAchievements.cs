@@ -75,8 +75,8 @@ public class PanelAchievements : MonoBehaviour
 
         // Default text colors are read from ach1 here, before initAchievements can gray any
         // entries.
-        deafultNameColor = ((Transform)buttons.FindChild("ach1").FindChild( "txtName")).GetComponent<exSpriteFont>().topColor;
-        deafultDescrColor = ((Transform)buttons.FindChild("ach1").FindChild( "txtDescription")).GetComponent<exSpriteFont>().topColor;
+        deafultNameColor = buttons.FindChild("ach1").FindChild( "txtName").GetComponent<exSpriteFont>().topColor;
+        deafultDescrColor = buttons.FindChild("ach1").FindChild( "txtDescription").GetComponent<exSpriteFont>().topColor;
 
         //scroll buttons text on little screens
         if( Utilites.isPhone)
@@ -118,16 +118,16 @@ public class PanelAchievements : MonoBehaviour
         {
             bool isEarned = Saves.curSaves.achivGetted[i];
 
-            XMLNode item = ((XMLNode)itemsList[i]);
+            XMLNode item = (XMLNode)itemsList[i];
 
             Transform bt = buttons.FindChild("ach" + (i+1));
-            exSprite sp = ((Transform)bt.FindChild("icon")).GetComponent<exSprite>();
+            exSprite sp = bt.FindChild("icon").GetComponent<exSprite>();
 
             string iconName = item.GetValue( "@img");
             sp.SetSprite( sp.atlas, sp.atlas.GetIndexByName( "Achievement_"+iconName), false);
 
-            exSpriteFont txtName = ((Transform)bt.FindChild("txtName")).GetComponent<exSpriteFont>();
-            exSpriteFont txtDescr = ((Transform)bt.FindChild("txtDescription")).GetComponent<exSpriteFont>();
+            exSpriteFont txtName = bt.FindChild("txtName").GetComponent<exSpriteFont>();
+            exSpriteFont txtDescr = bt.FindChild("txtDescription").GetComponent<exSpriteFont>();
             txtDescr.GetComponent<exSpriteFontAutoSize>().initialize();
 
             txtName.text = (((XMLNode)item.GetNodeList( "name")[0])["_text"]).ToString(); 

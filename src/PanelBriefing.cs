@@ -137,7 +137,7 @@ public class PanelBriefing : MonoBehaviour
 
 
             // The reconnaissance text shows only with fewer than three cards.
-            txtReconnaissance.renderer.enabled = itemsInt.Count < 3 ? true : false;
+            txtReconnaissance.renderer.enabled = itemsInt.Count < 3;
         }
 
         // Cards are centered on x 0 in 135-unit steps; three cards sit at -135, 0 and 135.

@@ -63,8 +63,7 @@ public class PanelNewCannon : MonoBehaviour
 					txtFeature1.text = text["_text"].ToString();
 					// Each feature line takes its text colour from the hex value in its color
 					// attribute.
-					string c = text.GetValue("@color").ToString();
-			        Utilites.setColor(txtFeature1, Utilites.HexToRGB(c));
+			        Utilites.setColor(txtFeature1, Utilites.HexToRGB(text.GetValue("@color")));
 				}
 				
 				xmltext = item.GetNodeList("feature2");
@@ -72,8 +71,7 @@ public class PanelNewCannon : MonoBehaviour
 				{
 					XMLNode text = xmltext[0] as XMLNode;
 					txtFeature2.text = text["_text"].ToString();
-					string c = text.GetValue("@color").ToString();
-			        Utilites.setColor(txtFeature2, Utilites.HexToRGB(c));
+			        Utilites.setColor(txtFeature2, Utilites.HexToRGB(text.GetValue("@color")));
 				}
 				
 				break;

@@ -341,8 +341,7 @@ public class PanelVictory : MonoBehaviour
 			container.SetActive(false);
 		}
 		// Exactly one component is 1 when a drop occurs: x red, y blue, z yellow.
-		Vector3 res = new Vector3((float)r, (float)b, (float)y);
-		return res;
+		return new Vector3(r, b, y);
 	}
 	
 	private void btShowAdClick(object sender, EventArgs e)
