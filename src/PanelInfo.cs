@@ -24,11 +24,11 @@ public class PanelInfo : MonoBehaviour
 	void Start()
 	{
 		if (btClose != null)
-			btClose.onClick += new System.EventHandler(hide);
+			btClose.onClick += hide;
 		
 		if (btOk != null)
 		{
-			btOk.onClick += new System.EventHandler(hide);
+			btOk.onClick += hide;
 			// OK stays disabled until the show tween ends, so a tap during the animation cannot
 			// close the popup.
 			btOk.enabled = false;

@@ -22,7 +22,7 @@ public class PanelNewCannon : MonoBehaviour
 	
 	void Start()
 	{
-		btOk.onClick += new System.EventHandler(hide);
+		btOk.onClick += hide;
 	}
 
 	void Update()

@@ -26,7 +26,7 @@ public class PanelNewEnemy : MonoBehaviour
 	
 	void Start()
 	{
-		btOk.onClick += new System.EventHandler(hide);
+		btOk.onClick += hide;
 	}
 
 	void Update()

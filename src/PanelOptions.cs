@@ -25,8 +25,8 @@ public class PanelOptions : MonoBehaviour
 	{
 		mainMenu = menu;
 		
-		btAbout.onClick += new System.EventHandler(HandleBtAboutonClick);
-		btClose.onClick += new System.EventHandler(hide);
+		btAbout.onClick += HandleBtAboutonClick;
+		btClose.onClick += hide;
 		
 		// Needs Saves.curSaves to be present when this runs.
 		sliderMusic.val = Saves.curSaves.musicVol;
@@ -35,8 +35,8 @@ public class PanelOptions : MonoBehaviour
 		btAchSignOut.gameObject.SetActive(false);
 		btFbSignOut.gameObject.SetActive(false);
 		
-		btAchSignOut.onClick += new System.EventHandler(HandleBtAchSignOutonClick);
-		btFbSignOut.onClick += new System.EventHandler(HandleBtFbSignOutonClick);
+		btAchSignOut.onClick += HandleBtAchSignOutonClick;
+		btFbSignOut.onClick += HandleBtFbSignOutonClick;
 	}
 	
 	/// <summary>
@@ -80,7 +80,7 @@ public class PanelOptions : MonoBehaviour
 			
 			// Tapping the dark background closes the panel. hide unsubscribes the handler, so
 			// repeated opens do not stack copies of it.
-			mainMenu.backBg.mouseInteractive.onClick += new EventHandler(hide);
+			mainMenu.backBg.mouseInteractive.onClick += hide;
 		}
 	}
 	
@@ -105,7 +105,7 @@ public class PanelOptions : MonoBehaviour
 			HOTween.To(transform, 0.7f,
                 new TweenParms().Prop("position", vec));
 			
-			mainMenu.backBg.mouseInteractive.onClick -= new EventHandler(hide);
+			mainMenu.backBg.mouseInteractive.onClick -= hide;
 		}
 	}
 	

@@ -28,7 +28,7 @@ public class PanelRanks : MonoBehaviour
 	{
 		mainMenu = map.mainMenu;
 		
-		btOk.onClick += new System.EventHandler(hide);
+		btOk.onClick += hide;
 		
 		spImg.stop();
 		
@@ -131,7 +131,7 @@ public class PanelRanks : MonoBehaviour
 	{
 		mainMenu.state = MainMenuState.LEVEL_UP;
 		
-		mainMenu.backBgForPanels.mouseInteractive.onClick += new EventHandler(hide);
+		mainMenu.backBgForPanels.mouseInteractive.onClick += hide;
 		
 		Saves.curSaves.towerPointsRanks[curRangsIndex] = addTP;
 		Saves.save();
@@ -145,7 +145,7 @@ public class PanelRanks : MonoBehaviour
 		HOTween.To(transform, 0.7f,
 	        new TweenParms().Prop("position", vec).OnComplete(setMainMenuStates));
 		
-		mainMenu.backBgForPanels.mouseInteractive.onClick -= new EventHandler(hide);
+		mainMenu.backBgForPanels.mouseInteractive.onClick -= hide;
 		
 		// The small rank badge slides out, then returns showing the updated rank.
 		mainMenu.map.panelRanksCurrent.hide(showRanksCurrent);

@@ -18,18 +18,18 @@ public class PanelRanksCurrent : MonoBehaviour
 	
 	void Start()
 	{
-		bgName.GetComponent<MouseInteractive>().onClick += new EventHandler(HandleonClick);
-		mcCurrentRank.GetComponent<MouseInteractive>().onClick += new EventHandler(HandleonClick);
+		bgName.GetComponent<MouseInteractive>().onClick += HandleonClick;
+		mcCurrentRank.GetComponent<MouseInteractive>().onClick += HandleonClick;
 		
-		bgName.GetComponent<MouseInteractive>().onMouseDown += new EventHandler(HandleonMouseDown);
-		mcCurrentRank.GetComponent<MouseInteractive>().onMouseDown += new EventHandler(HandleonMouseDown);
+		bgName.GetComponent<MouseInteractive>().onMouseDown += HandleonMouseDown;
+		mcCurrentRank.GetComponent<MouseInteractive>().onMouseDown += HandleonMouseDown;
 
-		bgName.GetComponent<MouseInteractive>().onMouseOut += new EventHandler(HandleonMouseOut);
-		mcCurrentRank.GetComponent<MouseInteractive>().onMouseOut += new EventHandler(HandleonMouseOut);
+		bgName.GetComponent<MouseInteractive>().onMouseOut += HandleonMouseOut;
+		mcCurrentRank.GetComponent<MouseInteractive>().onMouseOut += HandleonMouseOut;
 
 		// Mouse-up restores the normal colour just as mouse-out does.
-		bgName.GetComponent<MouseInteractive>().onMouseUp += new EventHandler(HandleonMouseOut);
-		mcCurrentRank.GetComponent<MouseInteractive>().onMouseUp += new EventHandler(HandleonMouseOut);
+		bgName.GetComponent<MouseInteractive>().onMouseUp += HandleonMouseOut;
+		mcCurrentRank.GetComponent<MouseInteractive>().onMouseUp += HandleonMouseOut;
 	}
 
 	public void disableButton()

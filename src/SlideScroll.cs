@@ -22,7 +22,7 @@ public class SlideScroll : MonoBehaviour
 	public virtual void initialize ()
 	{
 		for (int i = 0; i < buttons.Length; i++)
-			buttons[i].onClick += new EventHandler(HandleButtononClick);
+			buttons[i].onClick += HandleButtononClick;
 		
 		maxX = transform.localPosition.x;
 	}
