@@ -120,7 +120,7 @@ public static class Host
 			"machinegun", "heavygun", "saw", "lightning", "unit", "unit2", "parashut", "armored_bug", "walker1", "walker2",
 			"m1_poster", "h1_poster", "s1_poster", "l1_poster", "tw_gold", "tw_silver", "tw_bronz",
 			"underbutton_red", "underbutton_blue", "underbutton_yellow", "stars0", "stars1", "stars2", "stars3");
-		for (int i = 1; i <= 24; i++)
+		for (int i = 1; i <= Achivements.TOTAL_ACHIEVEMENTS; i++)
 			atlas.names.Add("Achievement_" + i);
 		for (int i = 1; i <= 8; i++)
 			atlas.names.Add("rank" + i);

@@ -11,9 +11,9 @@ public static class LevelScene
 		root.AddComponent<Camera>();
 		Level level = root.AddComponent<Level>();
 		level.levelManager = root.AddComponent<LevelManager>();
-		level.levelsText = new TextAsset[15];
-		level.levelsChallengeText = new TextAsset[15];
-		for (int i = 0; i < 15; i++)
+		level.levelsText = new TextAsset[Utilites.TOTAL_LEVELS_ALL];
+		level.levelsChallengeText = new TextAsset[Utilites.TOTAL_LEVELS_CHALLENGE];
+		for (int i = 0; i < Utilites.TOTAL_LEVELS_ALL; i++)
 		{
 			level.levelsText[i] = Host.data("levels/level" + (i + 1) + ".xml");
 			level.levelsChallengeText[i] = Host.data("challenges/challenge" + (i + 1) + ".xml");

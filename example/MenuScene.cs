@@ -48,7 +48,7 @@ public static class MenuScene
 		p.btPages = buttons(p.transform, "page", 6);
 		p.slideLimitYTop.localPosition = new Vector3(0, 200, 0);
 		p.slideLimitYBottom.localPosition = new Vector3(0, -200, 0);
-		for (int i = 1; i <= 24; i++)
+		for (int i = 1; i <= Achivements.TOTAL_ACHIEVEMENTS; i++)
 		{
 			Transform bt = Host.add<exButton>(p.buttons, "ach" + i, ((i - 1) / 4) * 1000, 150 - ((i - 1) % 4) * 100).transform;
 			Host.add<exSprite>(bt, "icon");
@@ -76,8 +76,8 @@ public static class MenuScene
 		go.SetActive(false);
 		Map m = go.AddComponent<Map>();
 		m.mainMenu = mm;
-		m.levelButtons = buttons(go.transform, "level", 15);
-		m.challengeButtons = buttons(go.transform, "challenge", 15);
+		m.levelButtons = buttons(go.transform, "level", Utilites.TOTAL_LEVELS_ALL);
+		m.challengeButtons = buttons(go.transform, "challenge", Utilites.TOTAL_LEVELS_CHALLENGE);
 		foreach (exButton bt in m.levelButtons.Concat(m.challengeButtons))
 			Host.add<exSprite>(bt.transform, "stars");
 
@@ -107,7 +107,7 @@ public static class MenuScene
 		m.panelChallenge = Host.add<PanelChallenge>(null, "panelChallenge", 0, 900);
 		m.panelChallenge.txtRewardTowerPoints.transform.parent = m.panelChallenge.rewardContainer.transform;
 		m.panelChallenge.txtRewardEtherium.transform.parent = m.panelChallenge.rewardContainer.transform;
-		for (int i = 0; i < 15; i++)
+		for (int i = 0; i < Utilites.TOTAL_LEVELS_ALL; i++)
 		{
 			m.panelBriefing.levelsText[i] = Host.data("levels/level" + (i + 1) + ".xml");
 			m.panelChallenge.levelsChallengeText[i] = Host.data("challenges/challenge" + (i + 1) + ".xml");

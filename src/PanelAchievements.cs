@@ -183,9 +183,9 @@ public class PanelAchievements : MonoBehaviour
         curBt.normalTexture = textureOver;
         curBt.enabled = false;
 
-        int level = btPages.IndexOf( curBt);
+        int page = btPages.IndexOf( curBt);
 
-        Vector3 pos = new Vector3(   -level * 1000f, buttons.localPosition.y, buttons.localPosition.z);
+        Vector3 pos = new Vector3(   -page * 1000f, buttons.localPosition.y, buttons.localPosition.z);
 
         HOTween.To( buttons, 1, new TweenParms().Prop( "localPosition", pos).Ease( EaseType.EaseOutSine));
     }

@@ -20,7 +20,7 @@ public class PanelBriefing : MonoBehaviour
     public exSpriteFont txtLord;
     public exSpriteFont txtIntelligence;
 
-    public TextAsset[] levelsText = new TextAsset[15];
+    public TextAsset[] levelsText = new TextAsset[Utilites.TOTAL_LEVELS_ALL];
 
     private int bgInd;
     private MainMenu mainMenu;
@@ -72,10 +72,10 @@ public class PanelBriefing : MonoBehaviour
 
         // Indexed by Level.levelIndex, not by the level number passed in, which only labels the
         // title.
-        TextAsset  txtText = levelsText[Level.levelIndex];
+        TextAsset levelText = levelsText[Level.levelIndex];
 
         XMLParser xmlPars = new XMLParser ();
-        XMLNode fileXml = xmlPars.Parse( txtText.text);
+        XMLNode fileXml = xmlPars.Parse( levelText.text);
 
         XMLNode levelNode = (XMLNode)fileXml.GetNodeList( "level")[0];
         bgInd = int.Parse( levelNode.GetValue("@bg"));
@@ -110,28 +110,28 @@ public class PanelBriefing : MonoBehaviour
 
                 // The first card reuses the template itself. Later ones are copies placed at the
                 // template's parent and position.
-                GameObject inti = (ii == 0) ? ints[0] : Instantiate(  ints[0]) as GameObject;
-                exSprite sp = inti.GetComponent<exSprite>();
+                GameObject card = (ii == 0) ? ints[0] : Instantiate(  ints[0]) as GameObject;
+                exSprite sp = card.GetComponent<exSprite>();
 
                 sp.SetSprite( sp.atlas, sp.atlas.GetIndexByName( iconName), false);
                 sp.UpdateMesh( sp.meshFilter.mesh);
 
 
-                exSpriteFont txtIntInt = inti.transform.Find("txt").GetComponent<exSpriteFont>();
-                txtIntInt.text = "unit prototype ";
-                txtIntInt.ForceUpdateMesh( txtIntInt.meshFilter.mesh);
-                txtIntInt.GetComponent<exSpriteFontAutoSize>().initialize();
+                exSpriteFont txtCard = card.transform.Find("txt").GetComponent<exSpriteFont>();
+                txtCard.text = "unit prototype ";
+                txtCard.ForceUpdateMesh( txtCard.meshFilter.mesh);
+                txtCard.GetComponent<exSpriteFontAutoSize>().initialize();
 
-                txtIntInt.text = text;
-                txtIntInt.ForceUpdateMesh( txtIntInt.meshFilter.mesh);
-                txtIntInt.GetComponent<exSpriteFontAutoSize>().Update();
+                txtCard.text = text;
+                txtCard.ForceUpdateMesh( txtCard.meshFilter.mesh);
+                txtCard.GetComponent<exSpriteFontAutoSize>().Update();
 
-                inti.transform.parent = ints[0].transform.parent;
-                inti.transform.localPosition = ints[0].transform.localPosition;
+                card.transform.parent = ints[0].transform.parent;
+                card.transform.localPosition = ints[0].transform.localPosition;
 
                 if( ii > 0)
                 {
-                    ints.Add( inti);
+                    ints.Add( card);
                 }
             }
 

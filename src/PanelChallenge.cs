@@ -35,7 +35,7 @@ public class PanelChallenge : MonoBehaviour
     private MainMenu mainMenu;
     private MainMenuState prevState;
 
-    public TextAsset[] levelsChallengeText = new TextAsset[15];
+    public TextAsset[] levelsChallengeText = new TextAsset[Utilites.TOTAL_LEVELS_CHALLENGE];
 
     private int bgInd = 1;
 
@@ -63,10 +63,10 @@ public class PanelChallenge : MonoBehaviour
         txtLevel.text = "Level "+levelInd;
 
         // Uses Level.levelIndex; levelInd only labels the title.
-        TextAsset  txtText = levelsChallengeText[Level.levelIndex];
+        TextAsset levelText = levelsChallengeText[Level.levelIndex];
 
         XMLParser xmlPars = new XMLParser ();
-        XMLNode fileXml = xmlPars.Parse( txtText.text);
+        XMLNode fileXml = xmlPars.Parse( levelText.text);
 
         XMLNode levelNode = (XMLNode)fileXml.GetNodeList( "level")[0];
         bgInd = int.Parse( levelNode.GetValue("@bg"));
@@ -128,23 +128,23 @@ public class PanelChallenge : MonoBehaviour
         // One type reads "Only Saw Launchers". Two are joined with "and", e.g. "Machine Guns and
         // Lightnings". Three name the one banned type, e.g. "No Heavy Cannons".
         string cannonsText = string.Empty;
-        string lowdOnly = string.Empty;
+        string prefix = string.Empty;
         if( allowCannonsCnt == 0)
         {
             cannonsText = "No turrets";
         }
         else if( allowCannonsCnt == 1)
         {
-            lowdOnly = "Only ";
+            prefix = "Only ";
 
             if( LevelChallengeSettings.machinegun)
-                cannonsText += lowdOnly + "Machine Guns";
+                cannonsText += prefix + "Machine Guns";
             if( LevelChallengeSettings.heavygun)
-                cannonsText += lowdOnly + "Heavy Cannons";
+                cannonsText += prefix + "Heavy Cannons";
             if( LevelChallengeSettings.saws)
-                cannonsText += lowdOnly + "Saw Launchers";
+                cannonsText += prefix + "Saw Launchers";
             if( LevelChallengeSettings.lightning)
-                cannonsText += lowdOnly + "Lightnings";
+                cannonsText += prefix + "Lightnings";
         }
         else if( allowCannonsCnt == 2)
         {
@@ -159,16 +159,16 @@ public class PanelChallenge : MonoBehaviour
         }
         else if( allowCannonsCnt == 3)
         {
-            lowdOnly = "No ";
+            prefix = "No ";
 
             if( !LevelChallengeSettings.machinegun)
-                cannonsText += lowdOnly + "Machine Guns";
+                cannonsText += prefix + "Machine Guns";
             if( !LevelChallengeSettings.heavygun)
-                cannonsText += lowdOnly + "Heavy Cannons";
+                cannonsText += prefix + "Heavy Cannons";
             if( !LevelChallengeSettings.saws)
-                cannonsText += lowdOnly + "Saw Launchers";
+                cannonsText += prefix + "Saw Launchers";
             if( !LevelChallengeSettings.lightning)
-                cannonsText += lowdOnly + "Lightnings";
+                cannonsText += prefix + "Lightnings";
 
         }
         else if( allowCannonsCnt == 4)

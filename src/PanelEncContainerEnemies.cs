@@ -67,22 +67,22 @@ public class PanelEncContainerEnemies : SlideScroll
 		{
 			if (!isShow[i])
 			{
-				MouseInteractive tmpBtn = buttons[i];
+				MouseInteractive hiddenBtn = buttons[i];
 				for (int j = i + 1; j < buttons.Length; j++)
 				{
-					MouseInteractive tmpBtn2 = buttons[j];
+					MouseInteractive shownBtn = buttons[j];
 					if (isShow[j])
 					{
-						buttons[i] = tmpBtn2;
-						buttons[j] = tmpBtn;
+						buttons[i] = shownBtn;
+						buttons[j] = hiddenBtn;
 						
 						bool b = isShow[i];
 						isShow[i] = isShow[j];
 						isShow[j] = b;
 						
-						Vector3 vec3 = tmpBtn.transform.localPosition;
-						tmpBtn.transform.localPosition = tmpBtn2.transform.localPosition;
-						tmpBtn2.transform.localPosition = vec3;
+						Vector3 pos = hiddenBtn.transform.localPosition;
+						hiddenBtn.transform.localPosition = shownBtn.transform.localPosition;
+						shownBtn.transform.localPosition = pos;
 						
 						break;
 					}
@@ -132,7 +132,7 @@ public class PanelEncContainerEnemies : SlideScroll
 				current.GetComponent<exSprite>().color = notSelectColor;
 			
 			current = go;
-			current.GetComponent<exSprite>().color = new Color(255 / 255f, 255 / 255f, 255 / 255f);
+			current.GetComponent<exSprite>().color = Color.white;
 			
 			txtTitle.text = ei.name;
 			
